@@ -14,7 +14,7 @@ public class JobTests
 
 		Assert.Equal(("c1", "run"), (session.Code, session.Name));
 		Assert.Same(cfg, session.Cfg);
-		Assert.Equal("", session.LastProcess + session.SearchKeyword + session.Category);
+		Assert.All(new[] { session.LastProcess, session.SearchKeyword, session.Category }, text => Assert.Equal("", text));
 		Assert.Equal((10, 1, 1), (session.TargetLimit, session.Page, session.ScrollKe));
 		Assert.False(session.IsDebug || session.IsLoadImage || session.IsProcessing || session.IsStopScroll);
 		Assert.Empty(session.Targets);
@@ -50,9 +50,8 @@ public class JobTests
 	{
 		var cfg = new AppSettings();
 
-		Assert.Equal("", cfg.PhoneFormat + cfg.FilterPhoneInitial + cfg.Username + cfg.Password + cfg.FilterUrls);
-		Assert.NotNull(cfg.Username);
-		Assert.NotNull(cfg.Password);
+		Assert.All(new[] { cfg.PhoneFormat, cfg.FilterPhoneInitial, cfg.Username, cfg.Password, cfg.FilterUrls },
+			text => Assert.Equal("", text));
 		Assert.False(cfg.IsSaveOnlyHasPhone);
 		Assert.Equal((5, 15), (cfg.IntervalListMin, cfg.IntervalListMax));
 		Assert.Equal((5, 15), (cfg.IntervalNextPageMin, cfg.IntervalNextPageMax));
