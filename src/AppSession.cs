@@ -2,10 +2,8 @@
  * Keeps one session's mutable state as public properties: the constructor gives every property a
  * starting value, and SetData later swaps in new result and log lists and restamps the time.
  */
-using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace Obsalin
 {
